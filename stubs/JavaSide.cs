@@ -101,6 +101,29 @@ namespace Jvm.android.media {
 			return audioFallbackMode;
 		}
 	}
+
+
+	public sealed class TimedMetaData {
+
+		readonly long timestampUs;
+		readonly byte[] metaData;
+
+		public TimedMetaData (long timestampUs, byte[] metaData)
+		{
+			this.timestampUs = timestampUs;
+			this.metaData = metaData;
+		}
+
+		public long getTimestamp ()
+		{
+			return timestampUs;
+		}
+
+		public byte[] getMetaData ()
+		{
+			return metaData;
+		}
+	}
 }
 
 namespace Jvm.androidx.media2.player {
@@ -187,6 +210,63 @@ namespace Jvm.androidx.media2.player {
 			{
 				return new PlaybackParams (audioFallbackMode, pitch, speed);
 			}
+		}
+	}
+
+
+	public sealed class MediaTimestamp {
+
+		public static readonly MediaTimestamp TIMESTAMP_UNKNOWN = new MediaTimestamp (-1, -1, 0.0f);
+
+		readonly long anchorMediaTimeUs, anchorSystemNanoTime;
+		readonly float mediaClockRate;
+
+		public MediaTimestamp (long anchorMediaTimeUs, long anchorSystemNanoTime, float mediaClockRate)
+		{
+			this.anchorMediaTimeUs = anchorMediaTimeUs;
+			this.anchorSystemNanoTime = anchorSystemNanoTime;
+			this.mediaClockRate = mediaClockRate;
+		}
+
+		public long getAnchorMediaTimeUs ()
+		{
+			return anchorMediaTimeUs;
+		}
+
+		public long getAnchorSystemNanoTime ()
+		{
+			return anchorSystemNanoTime;
+		}
+
+		public float getMediaClockRate ()
+		{
+			return mediaClockRate;
+		}
+	}
+
+	public sealed class TimedMetaData {
+
+		readonly long timestampUs;
+		readonly byte[] metaData;
+
+		public TimedMetaData (long timestampUs, byte[] metaData)
+		{
+			this.timestampUs = timestampUs;
+			this.metaData = metaData;
+		}
+
+		public TimedMetaData (android.media.TimedMetaData timedMetaData) : this (timedMetaData.getTimestamp (), timedMetaData.getMetaData ())
+		{
+		}
+
+		public long getTimestamp ()
+		{
+			return timestampUs;
+		}
+
+		public byte[] getMetaData ()
+		{
+			return metaData;
 		}
 	}
 }
