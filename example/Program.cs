@@ -45,6 +45,20 @@ var javaTimestamp = JNIEnv.CallLongMethod (shifted.Handle, JNIEnv.GetMethodID (m
 var javaBytes = JNIEnv.CallObjectMethod (shifted.Handle, JNIEnv.GetMethodID (metaDataClass, "getMetaData", "()[B"));
 Console.WriteLine ($"Java calls on the subclass: timestamp {javaTimestamp}, bytes {Bytes ((byte[]) JNIEnv.GetArray (javaBytes, JniHandleOwnership.TransferLocalRef, typeof (byte)))}");
 
+// The player hands over its annotation objects; another object is refused.
+var proxyClass = JNIEnv.FindClass ("jdk/proxy/AudioFallbackModeProxy");
+var proxyConstructor = JNIEnv.GetMethodID (proxyClass, "<init>", "()V");
+var mode = Java.Lang.Object.GetObject<PlaybackParams.IAudioFallbackMode> (JNIEnv.NewObject (proxyClass, proxyConstructor), JniHandleOwnership.TransferLocalRef);
+var otherMode = Java.Lang.Object.GetObject<Java.Lang.Object> (JNIEnv.NewObject (proxyClass, proxyConstructor), JniHandleOwnership.TransferLocalRef);
+Console.WriteLine ($"annotation: {mode.AnnotationType ().Name}, {mode.ToString ()}, hash {mode.GetHashCode ()}, "
+	+ $"equals another {mode.Equals (otherMode)}, equals params {mode.Equals (built)}");
+try {
+	Java.Lang.Object.GetObject<PlaybackParams.IAudioFallbackMode> (built.Handle, JniHandleOwnership.DoNotTransfer);
+} catch (InvalidCastException e) {
+	Console.WriteLine ("params as annotation: " + e.Message);
+}
+mode.Dispose ();
+
 class ShiftedMetaData : TimedMetaData {
 
 	public ShiftedMetaData (long timestampUs, byte[] metaData) : base (timestampUs, metaData)

@@ -211,6 +211,9 @@ namespace Jvm.androidx.media2.player {
 				return new PlaybackParams (audioFallbackMode, pitch, speed);
 			}
 		}
+
+		public interface AudioFallbackMode {
+		}
 	}
 
 
@@ -267,6 +270,34 @@ namespace Jvm.androidx.media2.player {
 		public byte[] getMetaData ()
 		{
 			return metaData;
+		}
+	}
+}
+
+namespace Jvm.jdk.proxy {
+
+	// What the JVM makes for an AudioFallbackMode annotation: a proxy class that implements it.
+	public sealed class AudioFallbackModeProxy : androidx.media2.player.PlaybackParams.AudioFallbackMode {
+
+		public java.lang.Class annotationType ()
+		{
+			return java.lang.Class.Of (typeof (androidx.media2.player.PlaybackParams.AudioFallbackMode));
+		}
+
+		public bool equals (object other)
+		{
+			return other is androidx.media2.player.PlaybackParams.AudioFallbackMode;
+		}
+
+		// The annotation has no members.
+		public int hashCode ()
+		{
+			return 0;
+		}
+
+		public string toString ()
+		{
+			return "@" + annotationType ().getName () + "()";
 		}
 	}
 }
