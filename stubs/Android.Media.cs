@@ -15,7 +15,7 @@ namespace Android.Media {
 		{
 		}
 
-		public unsafe PlaybackParams () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+		public PlaybackParams () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			SetHandle (_members.InstanceMethods.StartCreateInstance ("()V", GetType (), null).Handle, JniHandleOwnership.TransferLocalRef);
 		}
