@@ -167,7 +167,7 @@ namespace Androidx.Media2.Player {
 				// DoNotTransfer is used because the reference belongs to the Java caller, so the
 				// wrapper must not delete it.
 				var __this = global::Java.Lang.Object.GetObject<IAudioFallbackMode> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-				return JNIEnv.ToLocalJniHandle (((global::Java.Lang.Annotation.IAnnotation) __this).AnnotationType ());
+				return JNIEnv.ToLocalJniHandle (__this.AnnotationType ());
 			}
 
 			public global::Java.Lang.Class AnnotationType ()
@@ -189,7 +189,7 @@ namespace Androidx.Media2.Player {
 			{
 				var __this = global::Java.Lang.Object.GetObject<IAudioFallbackMode> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 				var obj = global::Java.Lang.Object.GetObject<global::Java.Lang.Object> (native_obj, JniHandleOwnership.DoNotTransfer);
-				return ((global::Java.Lang.Annotation.IAnnotation) __this).Equals (obj);
+				return __this.Equals (obj);
 			}
 
 			/// <summary>
@@ -216,7 +216,7 @@ namespace Androidx.Media2.Player {
 			static int n_GetHashCode (IntPtr jnienv, IntPtr native__this)
 			{
 				var __this = global::Java.Lang.Object.GetObject<IAudioFallbackMode> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-				return ((global::Java.Lang.Annotation.IAnnotation) __this).GetHashCode ();
+				return __this.GetHashCode ();
 			}
 
 			public new int GetHashCode ()
@@ -236,7 +236,7 @@ namespace Androidx.Media2.Player {
 			static IntPtr n_ToString (IntPtr jnienv, IntPtr native__this)
 			{
 				var __this = global::Java.Lang.Object.GetObject<IAudioFallbackMode> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-				return JNIEnv.NewString (((global::Java.Lang.Annotation.IAnnotation) __this).ToString ());
+				return JNIEnv.NewString (__this.ToString ());
 			}
 
 			public new string ToString ()
