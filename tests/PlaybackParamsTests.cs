@@ -9,7 +9,7 @@ public class PlaybackParamsTests {
 		var set = new PlaybackParams.Builder ().SetSpeed (1.5f).SetPitch (0.8f).SetAudioFallbackMode (PlaybackParams.AudioFallbackModeFail).Build ();
 		Assert.Equal (1.5f, set.Speed.FloatValue ());
 		Assert.Equal (0.8f, set.Pitch.FloatValue ());
-		Assert.Equal (2, set.AudioFallbackMode.IntValue ());
+		Assert.Equal (PlaybackParams.AudioFallbackModeFail, set.AudioFallbackMode.IntValue ());
 
 		var onlySpeed = new PlaybackParams.Builder ().SetSpeed (3f).Build ();
 		Assert.Null (onlySpeed.Pitch);
@@ -23,16 +23,16 @@ public class PlaybackParamsTests {
 		var copy = new PlaybackParams.Builder (original).Build ();
 		Assert.Equal (0.5f, copy.Speed.FloatValue ());
 		Assert.Equal (2f, copy.Pitch.FloatValue ());
-		Assert.Equal (1, copy.AudioFallbackMode.IntValue ());
+		Assert.Equal (PlaybackParams.AudioFallbackModeMute, copy.AudioFallbackMode.IntValue ());
 
-		var fromPlatform = new PlaybackParams.Builder (new Android.Media.PlaybackParams ().SetSpeed (2f).SetPitch (1.25f).SetAudioFallbackMode (2)).Build ();
+		var fromPlatform = new PlaybackParams.Builder (new Android.Media.PlaybackParams ().SetSpeed (2f).SetPitch (1.25f).SetAudioFallbackMode (PlaybackParams.AudioFallbackModeFail)).Build ();
 		Assert.Equal (2f, fromPlatform.Speed.FloatValue ());
 		Assert.Equal (1.25f, fromPlatform.Pitch.FloatValue ());
-		Assert.Equal (2, fromPlatform.AudioFallbackMode.IntValue ());
+		Assert.Equal (PlaybackParams.AudioFallbackModeFail, fromPlatform.AudioFallbackMode.IntValue ());
 
 		var platform = copy.GetPlaybackParams ();
 		Assert.Equal (0.5f, platform.Speed);
 		Assert.Equal (2f, platform.Pitch);
-		Assert.Equal (1, platform.AudioFallbackMode);
+		Assert.Equal (PlaybackParams.AudioFallbackModeMute, platform.AudioFallbackMode);
 	}
 }
